@@ -1,0 +1,9 @@
+namespace GarraFen
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class Arm
+    {
+    }
+}

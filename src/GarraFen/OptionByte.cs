@@ -1,0 +1,25 @@
+namespace GarraFen
+{
+    /// <summary>
+    /// Each option byte is followed by its complement field, starting with n.
+    /// </summary>
+    public struct OptionByte
+    {
+        public byte RDP;
+        public byte nRDP;
+        public byte USER;
+        public byte nUSER;
+        public byte Data0;
+        public byte nData0;
+        public byte Data1;
+        public byte nData1;
+        public byte WRP0;
+        public byte nWRP0;
+        public byte WRP1;
+        public byte nWRP1;
+        public byte WRP2;
+        public byte nWRP2;
+        public byte WRP3;
+        public byte nWRP3;
+    }
+}
