@@ -239,7 +239,7 @@ namespace BraveTro
                 oneOpt.Name = item1.strName;
                 // bytes[0] is counted in 32-bit words. Example: bytes[0]=1 and bits=[4,6] give
                 // offset 36 and BitIndex {36,37,38}.
-                oneOpt.BitOffset = item1.bits[0] + item1.bytes[0] * 32;
+                oneOpt.BitOffset = (uint)(item1.bits[0] + item1.bytes[0] * 32);
                 oneOpt.ItemCount = item1.nItemNumber;
                 oneOpt.BitIndex = new uint[item1.bits[1] - item1.bits[0] + 1];
 

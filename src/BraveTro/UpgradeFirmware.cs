@@ -85,7 +85,7 @@ namespace BraveTro
                     return true;
                 }
                 DeviceInfo = StringToUInt32(DeviceVersionInfo.Substring(DeviceVersionInfo.IndexOf("V") + 1, 8), new string[] { "." }, 10);
-                NormalInfo = StringToUInt32(DeviceVersionInfo.Substring(DeviceVersionInfo.IndexOf("V") + 1, 8), new string[] { "." }, 10);
+                NormalInfo = StringToUInt32(SupportVersionInfo.Substring(SupportVersionInfo.IndexOf("V") + 1, 8), new string[] { "." }, 10);
                 
                 for (int i = 0; i < DeviceInfo.Length; i++)
                 {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.IO.Ports;
-using Synoxo.USBHidDevice;
+using Sollador.USBHidDevice;
 using GarraFen;
 
 namespace BraveTro
@@ -344,7 +344,7 @@ namespace BraveTro
                     // A frame carries at most 56 bytes, the size of CommandFrame.Data.
                     CurReceiveLen = (UInt32)(CyclNum <= 56 ? CyclNum : 56);
                     receiveData = new byte[CurReceiveLen];
-                    DataInCommandRead readData;
+                    DataInCommandRead readData = default(DataInCommandRead);
                     CommandName Command;
                     if (j != sAddress)
                     {
@@ -415,7 +415,7 @@ namespace BraveTro
                 {
                     CurReceiveLen = (UInt32)(CyclNum <= 56 ? CyclNum : 56);
                     receiveData = new byte[CurReceiveLen];
-                    DataInCommandRead readData;
+                    DataInCommandRead readData = default(DataInCommandRead);
                     CommandName Command;
                     if(j!= sAddress)
                     {
@@ -563,7 +563,7 @@ namespace BraveTro
         public bool RunBootloader()
         {
             byte[] Data = null;
-            if (!ExchangeOutInData(CommandName.LinkBasic_LowerInfo_ReadHardwareVersion, null, ref Data))
+            if (!ExchangeOutInData(CommandName.LinkBasic_LowerInfo_RunBootloader, null, ref Data))
             {
                 return false;
             }

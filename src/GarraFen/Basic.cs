@@ -43,7 +43,7 @@ namespace GarraFen
         {
             // No reply buffer is passed; success depends only on the exchange itself.
             byte[] revBuffer = null;
-            if (!hidcomm.ExchangeOutInData(CommandName.LinkBasic_LowerInfo_ReadHardwareVersion, null, ref revBuffer))
+            if (!hidcomm.ExchangeOutInData(CommandName.LinkBasic_LowerInfo_RunBootloader, null, ref revBuffer))
             {
                 return false;
             }

@@ -292,7 +292,7 @@ namespace GarraFen
         public uint GetProgramActionEnableToUInt32()
         {
             Dictionary<string, string> section = GetSection("ProgramActionEnable");
-            Dictionary<string, uint> mapping = FileInfoUtils.SpaceEnableMapping;
+            Dictionary<string, uint> mapping = FileInfoUtils.ActionEnableMapping;
             return FileInfoUtils.ConvertIniToU32(section, mapping);
         }
 
