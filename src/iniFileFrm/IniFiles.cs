@@ -59,16 +59,16 @@ namespace iniFileFrm
         }
 
         /// <summary>
-        /// 查找键所在的行，没有则返回-1
+        /// 在从start行开始的节中查找键所在的行，没有该节或键则返回-1
         /// </summary>
-        private static int FindKey(List<string> lines, string Section, string Key)
+        private static int FindKey(List<string> lines, int start, string Key)
         {
-            int start = FindSection(lines, Section);
             if (start < 0)
             {
                 return -1;
             }
-            for (int i = start + 1; i < SectionEnd(lines, start); i++)
+            int end = SectionEnd(lines, start);
+            for (int i = start + 1; i < end; i++)
             {
                 int split = lines[i].IndexOf('=');
                 if (split > 0 && string.Equals(lines[i].Substring(0, split).Trim(), Key, StringComparison.OrdinalIgnoreCase))
@@ -91,7 +91,8 @@ namespace iniFileFrm
                 return null;
             }
             List<string> keys = new List<string>();
-            for (int i = start + 1; i < SectionEnd(lines, start); i++)
+            int end = SectionEnd(lines, start);
+            for (int i = start + 1; i < end; i++)
             {
                 if (lines[i].IndexOf('=') > 0)
                 {
@@ -107,7 +108,7 @@ namespace iniFileFrm
         public string IniReadValue(string Section, string Key)
         {
             List<string> lines = ReadLines();
-            int index = FindKey(lines, Section, Key);
+            int index = FindKey(lines, FindSection(lines, Section), Key);
             if (index < 0)
             {
                 return null;
@@ -122,8 +123,8 @@ namespace iniFileFrm
         {
             List<string> lines = ReadLines();
             string line = Key + "=" + Value;
-            int index = FindKey(lines, Section, Key);
             int start = FindSection(lines, Section);
+            int index = FindKey(lines, start, Key);
             if (index >= 0)
             {
                 lines[index] = line;
