@@ -4,6 +4,8 @@
 //   SOLLADOR_HID_FW_VERSION  firmware version text (default "2024/03/18V01.00.00")
 //   SOLLADOR_HID_HW_VERSION  hardware version text (default "2023/11/02V02.01.00")
 //   SOLLADOR_HID_FLASH_FILE  file the bootloader writes its flash to (default in the temp folder)
+// Target data written with the LinkBasic_Frame_Write commands is kept in one memory and read back
+// with the LinkBasic_Frame_Read commands; a byte never written reads 0xFF, as blank flash.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,6 +28,8 @@ namespace Sollador.USBHidDevice
         // Shared by every instance: the programmer either runs its application or its bootloader.
         static bool bootloaderMode = false;
         static List<byte> flash = new List<byte>();
+        static Dictionary<uint, byte> memory = new Dictionary<uint, byte>();
+        static uint writeAddress, writeRemaining;
 
         List<HidDevice> devices = new List<HidDevice>();
 
@@ -79,8 +83,26 @@ namespace Sollador.USBHidDevice
             int name = BitConverter.ToInt32(outputReport, 0);
             uint packetNumber = BitConverter.ToUInt32(outputReport, 4);
             byte[] data = new byte[0];
+            uint address = BitConverter.ToUInt32(outputReport, 8), length = BitConverter.ToUInt32(outputReport, 12);
             switch (name)
             {
+                case 1:     // WriteData: StartAddress, DataLength, then the block's first 48 bytes
+                    writeAddress = address;
+                    writeRemaining = length;
+                    StoreTarget(outputReport, 16, 48);
+                    break;
+                case 2:     // WriteDataContinue: the block's next 56 bytes
+                    StoreTarget(outputReport, 8, 56);
+                    break;
+                case 4:     // ReadData
+                case 5:     // ReadDataContinue
+                    data = new byte[Math.Min(56, length)];
+                    for (uint i = 0; i < data.Length; i++)
+                    {
+                        byte value;
+                        data[i] = memory.TryGetValue(address + i, out value) ? value : (byte)0xFF;
+                    }
+                    break;
                 case 8:     // ReadAppFirmwareVersion
                     data = Encoding.ASCII.GetBytes(Setting("SOLLADOR_HID_FW_VERSION", "2024/03/18V01.00.00"));
                     break;
@@ -107,6 +129,17 @@ namespace Sollador.USBHidDevice
             Array.Copy(data, 0, reply, 8, Math.Min(data.Length, 56));
             Array.Copy(reply, inputReport, Math.Min(reply.Length, inputReport.Length));
             return true;
+        }
+
+        static void StoreTarget(byte[] report, int offset, uint most)
+        {
+            uint count = Math.Min(most, writeRemaining);
+            for (uint i = 0; i < count; i++)
+            {
+                memory[writeAddress + i] = report[offset + i];
+            }
+            writeAddress += count;
+            writeRemaining -= count;
         }
 
         /// <summary>

@@ -82,6 +82,25 @@ namespace BraveTro.Tests
         }
 
         [Fact]
+        public void TargetDataWrittenInBlocksReadsBackAndVerifies()
+        {
+            byte[] data = Enumerable.Range(0, 1100).Select(i => (byte)(i * 13 + 1)).ToArray();
+            byte[] back = new byte[1100];
+            uint errAddress = 0;
+            Main.FindProgrammer();
+            using (VersionInformation form = new VersionInformation())
+            {
+                Assert.True(form.WriteFile(CommandName.LinkBasic_Frame_WriteData, CommandName.LinkBasic_Frame_WriteDataContinue, data, 0x08000000, 1100, 0));
+                Assert.True(form.ReadData(CommandName.LinkBasic_Frame_ReadData, CommandName.LinkBasic_Frame_ReadDataContinue, ref back, 0x08000000, 1100, 0));
+                Assert.Equal(data, back);
+                Assert.True(form.VerifyData(CommandName.LinkBasic_Frame_ReadData, CommandName.LinkBasic_Frame_ReadDataContinue, data, 0x08000000, 1100, 0, ref errAddress));
+                data[1050] ^= 0xFF;
+                Assert.False(form.VerifyData(CommandName.LinkBasic_Frame_ReadData, CommandName.LinkBasic_Frame_ReadDataContinue, data, 0x08000000, 1100, 0, ref errAddress));
+                Assert.Equal(0x08000000u + 1050, errAddress);
+            }
+        }
+
+        [Fact]
         public void BasicSendsEachProgrammerCommand()
         {
             Basic basic = new Basic();
