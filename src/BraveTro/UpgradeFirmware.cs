@@ -80,7 +80,7 @@ namespace BraveTro
             uint[] NormalInfo = new uint[3];
             try
             {
-                if (DeviceVersionInfo.CompareTo("TEST") > 0)
+                if (DeviceVersionInfo.Contains("TEST"))
                 {
                     return true;
                 }
@@ -307,7 +307,7 @@ namespace BraveTro
         //读sdram数据
         public bool ReadData(CommandName CmdRead, CommandName CmdReadcontinuous, ref byte[] ReceivedData, uint StartAddress, uint DataLength, int index)
         {
-            byte[] Received = new byte[DataLength];
+            byte[] Received = new byte[index + DataLength];
             byte[] dataReceived = null, dataOut = null;
 
             uint len = DataLength;
@@ -324,7 +324,7 @@ namespace BraveTro
             //连续发送
             uint addrStart = startAddr;
             // Reads use the same 1024-byte blocks and 56-byte frames as WriteFile. Received is
-            // indexed from index, so index plus DataLength must fit inside DataLength.
+            // indexed from index, and the data goes into ReceivedData from that position.
             uint addrRealLen = (len > 1024u) ? 1024u : len;
             uint priceProcessStart = priceProcess;
             uint currAddrRealLen = addrRealLen;
@@ -387,14 +387,14 @@ namespace BraveTro
                 len -= addrRealLen;
             }
 
-            // ReceivedData must hold at least DataLength bytes, or this copy throws.
-            Array.Copy(Received, ReceivedData, DataLength);
+            // ReceivedData must hold at least index plus DataLength bytes, or this copy throws.
+            Array.Copy(Received, index, ReceivedData, index, DataLength);
             return true;
         }
         //验证sdram写入数据准确性
         public bool VerifyData(CommandName CmdRead, CommandName CmdReadcontinuous, byte[] VerifyData, uint StartAddress, uint DataLength, int index, ref uint ErrAddress)
         {
-            byte[] Received = new byte[DataLength];
+            byte[] Received = new byte[index + DataLength];
             byte[] dataReceived = null, dataOut = null;
 
             uint len = DataLength;
@@ -428,7 +428,7 @@ namespace BraveTro
                     }
                     else
                     {
-                        DataIn.StartAddress = StartAddress;
+                        DataIn.StartAddress = addrStart;
                         DataIn.DataLength = addrRealLen;
                         cmdTemp = CmdRead;
                     }

@@ -153,7 +153,8 @@ namespace BraveTro
         }
         /// <summary>
         /// Writes the UI selections back into curOptionValue, changing only bits owned by an option
-        /// that has a panel. An empty textbox returns false before curOptionValue is touched.
+        /// that has a panel. An empty or non-hexadecimal textbox returns false before
+        /// curOptionValue is touched.
         /// </summary>
         private bool GetOptionValueFromUI(ref UInt32[] curOptionValue)
         {
@@ -193,7 +194,14 @@ namespace BraveTro
                             TextBox textBox = (TextBox)panel.Controls[index];
                             if (string.IsNullOrEmpty(textBox.Text))
                                 return false;
-                            bitValue = Convert.ToUInt32(textBox.Text, 16);
+                            try
+                            {
+                                bitValue = Convert.ToUInt32(textBox.Text, 16);
+                            }
+                            catch
+                            {
+                                return false;
+                            }
                         }
                     }
                     // Spreads the value back over its bits. bitMask records every bit this option
@@ -282,8 +290,8 @@ namespace BraveTro
                 }
                 Main.UIFileInfo.Items.TargetUserOption = (Target_UserOption)StructConvertByte.BytesToStruct(Main.UInt32ArrayToBytes(OptionValue), typeof(Target_UserOption));
             }
-            // This runs whether or not the UI values were accepted. An empty textbox leaves
-            // TargetUserOption as it was.
+            // This runs whether or not the UI values were accepted. An empty or non-hexadecimal
+            // textbox leaves TargetUserOption as it was.
             Main.GlobalFileInfo = Main.UIFileInfo;
             Close();
         }

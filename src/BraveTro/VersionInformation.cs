@@ -99,7 +99,7 @@ namespace BraveTro
             UInt32 [] nSupportVersionInfo = new UInt32[3];
             try
             {
-                if (DeviceVersionInfo.CompareTo("TEST") > 0)
+                if (DeviceVersionInfo.Contains("TEST"))
                     return true;
                 // Each side is parsed from the 8 characters after its first "V", so "V01.02.03"
                 // gives {1, 2, 3}. Every field must match exactly, so neither an older nor a newer
@@ -312,8 +312,8 @@ namespace BraveTro
             // the block start and the whole block length; each later frame sends CmdReadcontinuous
             // with its own address and up to 56 bytes. Example: 1100 bytes at address A take 19
             // frames for the first block, then CmdRead(A+1024, 76) returning 56 bytes and
-            // CmdReadcontinuous(A+1080, 20).
-            byte[] Data = new byte[DataLength];
+            // CmdReadcontinuous(A+1080, 20). The data goes into ReceivedData from position index.
+            byte[] Data = new byte[index + DataLength];
             byte[] receiveData = null;
             byte[] SendBuffer = null;
             UInt32 reDataLength = DataLength;
@@ -378,9 +378,9 @@ namespace BraveTro
                 rdataIndex += CurLenth;
                 rtdataLenth -= CurLenth;
             }
-            // Copies DataLength bytes from the start of Data. Any earlier failure returns false
-            // and leaves ReceivedData untouched.
-            Array.Copy(Data, ReceivedData, DataLength);
+            // Copies DataLength bytes from position index of Data. Any earlier failure returns
+            // false and leaves ReceivedData untouched.
+            Array.Copy(Data, index, ReceivedData, index, DataLength);
             return true;
         }
         /// <summary>
@@ -391,7 +391,7 @@ namespace BraveTro
             // Uses the same framing as ReadData and stops at the first differing byte, setting
             // ErrAddress to its device address. For example, a mismatch 3 bytes into the frame at
             // A+56 gives A+59. VerifyData is compared from position index onward.
-            byte[] Data = new byte[DataLength];
+            byte[] Data = new byte[index + DataLength];
             byte[] receiveData = null;
             byte[] SendBuffer = null;
             UInt32 reDataLength =  DataLength;

@@ -95,8 +95,8 @@ namespace FileParse {
                     }
                     else if (line.Length == 15 && (line.Substring(0, 9) == ":02000002"))
                     {
-                        // Type 02 adds a segment base of value × 16 to the current offset.
-                        lastSeg += (Convert.ToUInt32(line.Substring(9, 4), 16)) << 4;
+                        // Type 02 sets the segment base to value × 16, in place of any earlier base.
+                        lastSeg = (Convert.ToUInt32(line.Substring(9, 4), 16)) << 4;
                     }
                     else
                     {

@@ -84,7 +84,7 @@ namespace BraveTro.Tests
         [Fact]
         public void TargetDataWrittenInBlocksReadsBackAndVerifies()
         {
-            byte[] data = Enumerable.Range(0, 1100).Select(i => (byte)(i * 13 + 1)).ToArray();
+            byte[] data = Enumerable.Range(0, 1100).Select(i => (byte)(i * 13 + i / 256 + 1)).ToArray();
             byte[] back = new byte[1100];
             uint errAddress = 0;
             Main.FindProgrammer();
@@ -93,10 +93,23 @@ namespace BraveTro.Tests
                 Assert.True(form.WriteFile(CommandName.LinkBasic_Frame_WriteData, CommandName.LinkBasic_Frame_WriteDataContinue, data, 0x08000000, 1100, 0));
                 Assert.True(form.ReadData(CommandName.LinkBasic_Frame_ReadData, CommandName.LinkBasic_Frame_ReadDataContinue, ref back, 0x08000000, 1100, 0));
                 Assert.Equal(data, back);
+                byte[] shifted = new byte[4 + 1100];
+                Assert.True(form.ReadData(CommandName.LinkBasic_Frame_ReadData, CommandName.LinkBasic_Frame_ReadDataContinue, ref shifted, 0x08000000, 1100, 4));
+                Assert.Equal(data, shifted.Skip(4).ToArray());
+                Assert.True(form.VerifyData(CommandName.LinkBasic_Frame_ReadData, CommandName.LinkBasic_Frame_ReadDataContinue, shifted, 0x08000000, 1100, 4, ref errAddress));
                 Assert.True(form.VerifyData(CommandName.LinkBasic_Frame_ReadData, CommandName.LinkBasic_Frame_ReadDataContinue, data, 0x08000000, 1100, 0, ref errAddress));
                 data[1050] ^= 0xFF;
                 Assert.False(form.VerifyData(CommandName.LinkBasic_Frame_ReadData, CommandName.LinkBasic_Frame_ReadDataContinue, data, 0x08000000, 1100, 0, ref errAddress));
                 Assert.Equal(0x08000000u + 1050, errAddress);
+            }
+            using (UpgradeFirmware form = new UpgradeFirmware())
+            {
+                form.FindTheHid();
+                form.SelectedDeviceIndex = form.GetDeviceIndex(form.SelectedDevicePath);
+                byte[] shifted = new byte[4 + 1100];
+                Assert.True(form.ReadData(CommandName.LinkBasic_Frame_ReadData, CommandName.LinkBasic_Frame_ReadDataContinue, ref shifted, 0x08000000, 1100, 4));
+                Assert.Equal(back, shifted.Skip(4).ToArray());
+                Assert.True(form.VerifyData(CommandName.LinkBasic_Frame_ReadData, CommandName.LinkBasic_Frame_ReadDataContinue, shifted, 0x08000000, 1100, 4, ref errAddress));
             }
         }
 
@@ -146,6 +159,7 @@ namespace BraveTro.Tests
                 Assert.Equal("2024/03/18", date);
                 Assert.True(form.CheckVersionInfo("2024/03/18V01.02.03", "V01.02.03"));
                 Assert.False(form.CheckVersionInfo("2024/03/18V01.02.03", "V01.02.04"));
+                Assert.False(form.CheckVersionInfo("V01.02.03", "V01.02.04"));
             }
         }
     }

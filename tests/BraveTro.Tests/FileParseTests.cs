@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using FileParse;
 using Xunit;
 
@@ -15,7 +16,7 @@ namespace BraveTro.Tests
         }
 
         [Fact]
-        public void ReadsHexWithAnExtendedAddressAndAGap()
+        public void ReadsHexWithExtendedAddressesAndAGap()
         {
             string path = Write(".hex", p => File.WriteAllLines(p, new[] { ":020000040800F2", ":04000000DEADBEEFC4", ":02000800AABB91", ":00000001FF", "" }));
             try
@@ -25,6 +26,20 @@ namespace BraveTro.Tests
                 Assert.Equal(0x08000000u, parse.szBaseAddr);
                 Assert.Equal(10u, parse.szTotalLength);
                 Assert.Equal(new byte[] { 0xDE, 0xAD, 0xBE, 0xEF, 0, 0, 0, 0, 0xAA, 0xBB }, parse.szBin);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+            // Each segment record sets the base again: 0x10, then 0x20.
+            path = Write(".hex", p => File.WriteAllLines(p, new[] { ":020000020001FB", ":02000000AABB99", ":020000020002FA", ":02000000CCDD55", ":00000001FF" }));
+            try
+            {
+                HexFileParse parse = new HexFileParse();
+                Assert.True(parse.ReadFile(path));
+                Assert.Equal(0x10u, parse.szBaseAddr);
+                Assert.Equal(0x12u, parse.szTotalLength);
+                Assert.Equal(new byte[] { 0xCC, 0xDD }, parse.szBin.Skip(0x10).ToArray());
             }
             finally
             {

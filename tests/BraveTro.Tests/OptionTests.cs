@@ -62,13 +62,16 @@ namespace BraveTro.Tests
             }
             Assert.Equal(new uint[] { 0x00FFA55A }, Words(Main.UIFileInfo.Items.TargetUserOption));
             Assert.Equal(Main.UIFileInfo.Items.TargetUserOption, Main.GlobalFileInfo.Items.TargetUserOption);
-            using (UserOption form = new UserOption())
+            foreach (string text in new[] { "", "zz" })
             {
-                Assert.Equal("5a", Find<TextBox>(form, "OPT0_0").Text);
-                Find<TextBox>(form, "OPT0_0").Text = "";
-                PressOK(form);
+                using (UserOption form = new UserOption())
+                {
+                    Assert.Equal("5a", Find<TextBox>(form, "OPT0_0").Text);
+                    Find<TextBox>(form, "OPT0_0").Text = text;
+                    PressOK(form);
+                }
+                Assert.Equal(new uint[] { 0x00FFA55A }, Words(Main.UIFileInfo.Items.TargetUserOption));
             }
-            Assert.Equal(new uint[] { 0x00FFA55A }, Words(Main.UIFileInfo.Items.TargetUserOption));
         }
     }
 }
