@@ -180,7 +180,7 @@ namespace BraveTro
         //设置Hid输入缓冲个数
         public void SetInputReportsBufferSize(int size)
         {
-            MyDeviceManagement.SetInputReportBufferSize(MyDeviceManagement[SelectedDeviceIndex], 129);
+            MyDeviceManagement.SetInputReportBufferSize(MyDeviceManagement[SelectedDeviceIndex], size);
         }
         //获取Hid输入缓冲个数
         public int GetInputReportsBufferSize()
@@ -630,8 +630,7 @@ namespace BraveTro
                 return false;
             }
             uint temp = (uint)(DataReceived[0] | (DataReceived[1] << 8) | (DataReceived[2] << 16) | (DataReceived[3] << 24));
-            // Any nonzero reply counts as success. The reply is not compared with VoltValue.
-            if (temp <= 0)
+            if (temp != VoltValue)
             {
                 return false;
             }
@@ -705,8 +704,7 @@ namespace BraveTro
         //触发升级
         private void UpgradeForm_Shown(object sender, EventArgs e)
         {
-            // Exceptions from the upgrade are swallowed here. The only feedback is the status
-            // label and any message boxes already shown.
+            // Startup reports an exception from the upgrade itself; nothing else reaches here.
             try
             {
                 Startup();
@@ -730,8 +728,9 @@ namespace BraveTro
                     Close();
                 }
             }
-            catch (Exception )
+            catch (Exception ex)
             {
+                MessageBox.Show("固件升级失败:" + ex.Message);
             }
         }
         #endregion
@@ -744,11 +743,12 @@ namespace BraveTro
                 return null;
             }
 
-            FileStream fs = new FileStream(path.Trim(), FileMode.Open, FileAccess.Read);
-            BinaryReader reader = new BinaryReader(fs);
-
-            int totalLenth = (int)fs.Length;
-            return reader.ReadBytes(totalLenth);
+            using (FileStream fs = new FileStream(path.Trim(), FileMode.Open, FileAccess.Read))
+            using (BinaryReader reader = new BinaryReader(fs))
+            {
+                int totalLenth = (int)fs.Length;
+                return reader.ReadBytes(totalLenth);
+            }
         }
         //发送下位机程序升级的指令
         private bool SendBootloaderCommand(byte[] data)
@@ -809,7 +809,8 @@ namespace BraveTro
         private bool DownloadFlashData(byte[] data)
         {
             // The image is sent in 2048-byte packages, rounded up. For example, 5000 bytes give 3
-            // packages and a bar maximum of 6144, and the last package copies 904 bytes.
+            // packages and a bar maximum of 6144, and the last package copies 904 bytes and is
+            // padded with zeros.
             int totalPackages = (data.Length % 2048) == 0 ? data.Length / 2048 : (data.Length / 2048) + 1;
             progressBar_Upgrade.Minimum = 0;
             progressBar_Upgrade.Maximum = totalPackages * 2048;
@@ -825,6 +826,7 @@ namespace BraveTro
             {
                 //获取当前包长度
                 currPackageLenth = (data.Length - totalLength) > 2048 ? 2048 : (data.Length - totalLength);
+                Array.Clear(packageBuffer, 0, packageBuffer.Length);
                 Array.Copy(data, totalLength, packageBuffer, 0, currPackageLenth);
                 //每个包分128一帧包数据进行下发
                 for (int j = 0; j < 2048; j += 128)
@@ -902,6 +904,7 @@ namespace BraveTro
             byte[] iapFileBuf = GetUpgradeFileBuffer(UpgradeFilePath);
             if (iapFileBuf == null)
             {
+                SelectedDeviceIndex = -1;
                 return;
             }
             //----------------查找设备-----------------
@@ -909,6 +912,7 @@ namespace BraveTro
             label_process.Text = "正在进入固件升级模式。。。";
             if (!RunBootloader())
             {
+                SelectedDeviceIndex = -1;
                 return;
             }
             //通信句柄初始化

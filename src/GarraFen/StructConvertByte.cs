@@ -28,11 +28,17 @@ namespace GarraFen
             byte[] bytes = new byte[size];
 
             IntPtr structPtr = Marshal.AllocHGlobal(size);
-            // false means nothing is freed from the new block before writing, since it was just
-            // allocated.
-            Marshal.StructureToPtr(structObj, structPtr, false);
-            Marshal.Copy(structPtr, bytes, 0, size);
-            Marshal.FreeHGlobal(structPtr);
+            try
+            {
+                // false means nothing is freed from the new block before writing, since it was
+                // just allocated.
+                Marshal.StructureToPtr(structObj, structPtr, false);
+                Marshal.Copy(structPtr, bytes, 0, size);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(structPtr);
+            }
             return bytes;
         }
         /// <summary>

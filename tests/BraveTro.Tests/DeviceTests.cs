@@ -67,8 +67,8 @@ namespace BraveTro.Tests
                 }
                 Assert.True(form.IsDisposed, form.IsDisposed ? "" : form.Controls.Find("label_process", true)[0].Text);
 
-                // Two 2048-byte packages; the second ends with what the first left in the buffer.
-                byte[] expected = image.Concat(image.Skip(3000 - 2048).Take(4096 - 3000)).ToArray();
+                // Two 2048-byte packages; the second is padded with zeros.
+                byte[] expected = image.Concat(new byte[4096 - 3000]).ToArray();
                 Assert.Equal(expected, File.ReadAllBytes(flashFile));
                 int Vid = 0x0483, Pid = 0x5751;
                 Assert.True(new DeviceManagement().findHidDevices(ref Vid, ref Pid));
