@@ -130,22 +130,27 @@ namespace BraveTro.Tests
             string flashFile = Path.GetTempFileName();
             Environment.SetEnvironmentVariable("SOLLADOR_HID_FLASH_FILE", flashFile);
             DeviceManagement bootloader = new DeviceManagement();
-            try
+            Main.FindProgrammer();
+            // The version form sends the same RunBootloader command.
+            foreach (Func<bool> runBootloader in new Func<bool>[] { basic.RunBootloader, () => new VersionInformation().RunBootloader() })
             {
-                Assert.True(basic.RunBootloader());
-                // The application programmer is gone, so the next command finds no device.
-                Assert.False(basic.SetPowerOn());
-                int Vid = 0x1209, Pid = 0xBABE;
-                Assert.True(bootloader.findHidDevices(ref Vid, ref Pid));
+                try
+                {
+                    Assert.True(runBootloader());
+                    // The application programmer is gone, so the next command finds no device.
+                    Assert.False(basic.SetPowerOn());
+                    int Vid = 0x1209, Pid = 0xBABE;
+                    Assert.True(bootloader.findHidDevices(ref Vid, ref Pid));
+                }
+                finally
+                {
+                    byte[] reboot = new byte[128];
+                    Encoding.ASCII.GetBytes("BTLDCMD\x01").CopyTo(reboot, 0);
+                    bootloader.WriteReportToDevice(0, reboot);
+                }
             }
-            finally
-            {
-                byte[] reboot = new byte[128];
-                Encoding.ASCII.GetBytes("BTLDCMD\x01").CopyTo(reboot, 0);
-                bootloader.WriteReportToDevice(0, reboot);
-                Environment.SetEnvironmentVariable("SOLLADOR_HID_FLASH_FILE", null);
-                File.Delete(flashFile);
-            }
+            Environment.SetEnvironmentVariable("SOLLADOR_HID_FLASH_FILE", null);
+            File.Delete(flashFile);
         }
 
         [Fact]
