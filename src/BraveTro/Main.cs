@@ -56,7 +56,7 @@ namespace BraveTro
         /// </summary>
         public static string SelectedDevicePath = "";
         public static string firmwarePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Firmware") + Path.DirectorySeparatorChar;
-        public static VersionData GlobalVerion = new VersionData();
+        public static VersionData GlobalVersion = new VersionData();
         #endregion
         #region 构造函数
         public Main()

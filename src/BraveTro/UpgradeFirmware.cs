@@ -43,7 +43,7 @@ namespace BraveTro
         /// The file name is built from the supported version as two-digit fields. For example,
         /// 1.2.3 gives "GarraFen_FW_APP_V01.02.03.bin" under Main.firmwarePath.
         /// </summary>
-        public string UpgradeFilePath = string.Format("{0}GarraFen_FW_APP_V{1:D2}.{2:D2}.{3:D2}.bin", Main.firmwarePath, Main.GlobalVerion.IniManager.SupportFirmwareVersion.majorVersion, Main.GlobalVerion.IniManager.SupportFirmwareVersion.minorVersion, Main.GlobalVerion.IniManager.SupportFirmwareVersion.revisionVersion);
+        public string UpgradeFilePath = string.Format("{0}GarraFen_FW_APP_V{1:D2}.{2:D2}.{3:D2}.bin", Main.firmwarePath, Main.GlobalVersion.IniManager.SupportFirmwareVersion.majorVersion, Main.GlobalVersion.IniManager.SupportFirmwareVersion.minorVersion, Main.GlobalVersion.IniManager.SupportFirmwareVersion.revisionVersion);
         #endregion
         public UpgradeFirmware()
         {
@@ -311,8 +311,7 @@ namespace BraveTro
             byte[] dataReceived = null, dataOut = null;
 
             uint len = DataLength;
-            uint startAddr = StartAddress;
-            uint priceProcess = (uint)index;
+            uint firstIndex = (uint)index;
             //设置初始进度
             if (progress != null)
             {
@@ -322,17 +321,17 @@ namespace BraveTro
             }
 
             //连续发送
-            uint addrStart = startAddr;
+            uint addrStart = StartAddress;
             // Reads use the same 1024-byte blocks and 56-byte frames as WriteFile. Received is
             // indexed from index, and the data goes into ReceivedData from that position.
             uint addrRealLen = (len > 1024u) ? 1024u : len;
-            uint priceProcessStart = priceProcess;
+            uint indexStart = firstIndex;
             uint currAddrRealLen = addrRealLen;
             while (addrStart < (StartAddress + DataLength) && len > 0)
             {
                 addrRealLen = (len > 1024u) ? 1024u : len;
                 currAddrRealLen = addrRealLen;
-                uint priceProcessCurrBlockStart = priceProcessStart;
+                uint indexOffCurrBlockStart = indexStart;
                 uint addrOffCurrBlockStart = addrStart;
 
                 while (addrOffCurrBlockStart < (addrStart + addrRealLen) && currAddrRealLen > 0)
@@ -364,26 +363,26 @@ namespace BraveTro
                     }
 
                     //位数据格式->字节数据的缓冲区
-                    Array.Copy(dataReceived, 0, Received, priceProcessCurrBlockStart, tmpLen);
+                    Array.Copy(dataReceived, 0, Received, indexOffCurrBlockStart, tmpLen);
                     addrOffCurrBlockStart += tmpLen;
-                    priceProcessCurrBlockStart += tmpLen;
+                    indexOffCurrBlockStart += tmpLen;
                     currAddrRealLen -= tmpLen;
                     //刷新进度条
                     if (progress != null)
                     {
-                        progress.Value = (int)(priceProcessCurrBlockStart - priceProcess);
+                        progress.Value = (int)(indexOffCurrBlockStart - firstIndex);
                     }
 
                     if (progressLabel != null)
                     {
                         // The percentage is computed in unsigned integer math, so the two decimals
                         // always show .00. For example, 300 of 1024 bytes shows 29.00%.
-                        progressLabel.Text = string.Format("{0:0.00}%", (priceProcessCurrBlockStart - priceProcess) * 100 / DataLength);
+                        progressLabel.Text = string.Format("{0:0.00}%", (indexOffCurrBlockStart - firstIndex) * 100 / DataLength);
                     }
                 }
 
                 addrStart += addrRealLen;
-                priceProcessStart += addrRealLen;
+                indexStart += addrRealLen;
                 len -= addrRealLen;
             }
 
@@ -398,19 +397,18 @@ namespace BraveTro
             byte[] dataReceived = null, dataOut = null;
 
             uint len = DataLength;
-            uint startAddr = StartAddress;
-            uint priceProcess = (uint)index;
+            uint firstIndex = (uint)index;
 
             //连续发送
-            uint addrStart = startAddr;
+            uint addrStart = StartAddress;
             uint addrRealLen = (len > 1024u) ? 1024u : len;
-            uint priceProcessStart = priceProcess;
+            uint indexStart = firstIndex;
             uint currAddrRealLen = addrRealLen;
             while (addrStart < (StartAddress + DataLength) && len > 0)
             {
                 addrRealLen = (len > 1024u) ? 1024u : len;
                 currAddrRealLen = addrRealLen;
-                uint priceProcessCurrBlockStart = priceProcessStart;
+                uint indexOffCurrBlockStart = indexStart;
                 uint addrOffCurrBlockStart = addrStart;
 
                 while (addrOffCurrBlockStart < (addrStart + addrRealLen) && currAddrRealLen > 0)
@@ -439,26 +437,26 @@ namespace BraveTro
                     }
 
                     //位数据格式->字节数据的缓冲区
-                    Array.Copy(dataReceived, 0, Received, priceProcessCurrBlockStart, tmpLen);
+                    Array.Copy(dataReceived, 0, Received, indexOffCurrBlockStart, tmpLen);
 
                     for (uint i = 0; i < tmpLen; i++)
                     {
                         // VerifyData is indexed by the running offset that starts at index, not by
                         // device address. ErrAddress reports the device address of the first
                         // differing byte.
-                        if (VerifyData[priceProcessCurrBlockStart + i] != dataReceived[i])
+                        if (VerifyData[indexOffCurrBlockStart + i] != dataReceived[i])
                         {
                             ErrAddress = addrOffCurrBlockStart + i;
                             return false;
                         }
                     }
                     addrOffCurrBlockStart += tmpLen;
-                    priceProcessCurrBlockStart += tmpLen;
+                    indexOffCurrBlockStart += tmpLen;
                     currAddrRealLen -= tmpLen;
                 }
 
                 addrStart += addrRealLen;
-                priceProcessStart += addrRealLen;
+                indexStart += addrRealLen;
                 len -= addrRealLen;
             }
 
@@ -467,11 +465,10 @@ namespace BraveTro
         //分段写入Sdram内存
         public bool WriteFile(CommandName CmdWrite, CommandName CmdWritecontinuous, byte[] Send, uint StartAddress, uint DataLength, int index)
         {
-            byte[] Received = null, DataOut = null;
+            byte[] dataOut = null, dataReceived = null;
 
             uint len = DataLength;
-            uint startAddr = StartAddress;
-            uint priceProcess = (uint)index;
+            uint firstIndex = (uint)index;
             //设置初始进度
             if (progress != null)
             {
@@ -481,17 +478,17 @@ namespace BraveTro
             }
 
             //连续发送
-            uint addrStart = startAddr;
+            uint addrStart = StartAddress;
             // Data goes out in blocks of at most 1024 bytes. For example, 2500 bytes become blocks
             // of 1024, 1024 and 452.
             uint addrRealLen = (len > 1024u) ? 1024u : len;
-            uint priceProcessStart = priceProcess;
+            uint indexStart = firstIndex;
             uint currAddrRealLen = addrRealLen;
             while (addrStart < (StartAddress + DataLength) && len > 0)
             {
                 addrRealLen = (len > 1024u) ? 1024u : len;
                 currAddrRealLen = addrRealLen;
-                uint priceProcessCurrBlockStart = priceProcessStart;
+                uint indexOffCurrBlockStart = indexStart;
                 uint addrOffCurrBlockStart = addrStart;
 
                 // Example for a 1024-byte block: one first frame of 48 bytes, seventeen frames of
@@ -504,8 +501,8 @@ namespace BraveTro
                     CommandName cmdTemp;
                     if (addrOffCurrBlockStart != addrStart)
                     {
-                        Received = new byte[tmpLen];
-                        Array.Copy(Send, (int)priceProcessCurrBlockStart, Received, 0, (int)tmpLen);
+                        dataOut = new byte[tmpLen];
+                        Array.Copy(Send, indexOffCurrBlockStart, dataOut, 0, tmpLen);
                         cmdTemp = CmdWritecontinuous;
                     }
                     else
@@ -517,31 +514,31 @@ namespace BraveTro
                         DataIn.StartAddress = addrStart;
                         DataIn.DataLength = addrRealLen;
                         DataIn.FirstFrameData = new byte[48];
-                        Array.Copy(Send, (int)priceProcessCurrBlockStart, DataIn.FirstFrameData, 0, (int)tmpLen);
-                        Received = StructConvertByte.StructToBytes(DataIn);
+                        Array.Copy(Send, indexOffCurrBlockStart, DataIn.FirstFrameData, 0, tmpLen);
+                        dataOut = StructConvertByte.StructToBytes(DataIn);
                         cmdTemp = CmdWrite;
                     }
-                    if (!ExchangeOutInData(cmdTemp, Received, ref DataOut))
+                    if (!ExchangeOutInData(cmdTemp, dataOut, ref dataReceived))
                     {
                         return false;
                     }
                     addrOffCurrBlockStart += tmpLen;
-                    priceProcessCurrBlockStart += tmpLen;
+                    indexOffCurrBlockStart += tmpLen;
                     currAddrRealLen -= tmpLen;
                     //刷新进度条
                     if (progress != null)
                     {
-                        progress.Value = (int)(priceProcessCurrBlockStart - priceProcess);
+                        progress.Value = (int)(indexOffCurrBlockStart - firstIndex);
                     }
 
                     if (progressLabel != null)
                     {
-                        progressLabel.Text = string.Format("{0:0.00}%", (priceProcessCurrBlockStart - priceProcess) * 100 / DataLength);
+                        progressLabel.Text = string.Format("{0:0.00}%", (indexOffCurrBlockStart - firstIndex) * 100 / DataLength);
                     }
                 }
 
                 addrStart += addrRealLen;
-                priceProcessStart += addrRealLen;
+                indexStart += addrRealLen;
                 len -= addrRealLen;
             }
             return true;
@@ -592,8 +589,8 @@ namespace BraveTro
             }
             // The reply is a little-endian 32-bit value, and switching off counts as done only
             // when it reads 0.
-            uint Volatage = (uint)(Volt[0] | (Volt[1] << 8) | (Volt[2] << 16) | (Volt[3] << 24));
-            if (Volatage != 0)
+            uint Voltage = (uint)(Volt[0] | (Volt[1] << 8) | (Volt[2] << 16) | (Volt[3] << 24));
+            if (Voltage != 0)
             {
                 return false;
             }
@@ -608,8 +605,8 @@ namespace BraveTro
                 return false;
             }
             // Switching on counts as done only when the little-endian reply reads exactly 1.
-            uint Volatage = (uint)(Volt[0] | (Volt[1] << 8) | (Volt[2] << 16) | (Volt[3] << 24));
-            if (Volatage != 1)
+            uint Voltage = (uint)(Volt[0] | (Volt[1] << 8) | (Volt[2] << 16) | (Volt[3] << 24));
+            if (Voltage != 1)
             {
                 return false;
             }
@@ -746,8 +743,8 @@ namespace BraveTro
             using (FileStream fs = new FileStream(path.Trim(), FileMode.Open, FileAccess.Read))
             using (BinaryReader reader = new BinaryReader(fs))
             {
-                int totalLenth = (int)fs.Length;
-                return reader.ReadBytes(totalLenth);
+                int totalLength = (int)fs.Length;
+                return reader.ReadBytes(totalLength);
             }
         }
         //发送下位机程序升级的指令
@@ -818,16 +815,16 @@ namespace BraveTro
 
             //分包下发
             int totalLength = 0;
-            int currPackageLenth = 0;
+            int currPackageLength = 0;
             byte[] sendBuffer = new byte[128];
             byte[] packageBuffer = new byte[2048];
 
             for (int i = 0; i < totalPackages; i++)
             {
                 //获取当前包长度
-                currPackageLenth = (data.Length - totalLength) > 2048 ? 2048 : (data.Length - totalLength);
+                currPackageLength = (data.Length - totalLength) > 2048 ? 2048 : (data.Length - totalLength);
                 Array.Clear(packageBuffer, 0, packageBuffer.Length);
-                Array.Copy(data, totalLength, packageBuffer, 0, currPackageLenth);
+                Array.Copy(data, totalLength, packageBuffer, 0, currPackageLength);
                 //每个包分128一帧包数据进行下发
                 for (int j = 0; j < 2048; j += 128)
                 {
@@ -846,7 +843,7 @@ namespace BraveTro
                 // A 100 ms pause after each 2048-byte package, before the next one is sent.
                 Delay(100);
 
-                totalLength += currPackageLenth;
+                totalLength += currPackageLength;
             }
             progressBar_Upgrade.Value = progressBar_Upgrade.Maximum;
             label_progressValue.Text = "100.00%";

@@ -75,20 +75,20 @@ namespace BraveTro
             // an 8-character version directly after the first "V". Example: "0000/00/00V01.02.03"
             // gives date "0000/00/00" and version "01.02.03". With fewer characters around the
             // marker, Substring throws ArgumentOutOfRangeException.
-            string VerisonInformationSpilt = "";
+            string VersionInformationSplit = "";
             if (str.Contains("TEST"))
             {
-                VerisonInformationSpilt = "TEST";
+                VersionInformationSplit = "TEST";
                 strVersion = "TEST";
             }
             else
             {
-                VerisonInformationSpilt = "V";
-                strVersion = str.Substring(str.IndexOf(VerisonInformationSpilt) + 1, 8);
+                VersionInformationSplit = "V";
+                strVersion = str.Substring(str.IndexOf(VersionInformationSplit) + 1, 8);
             }
             // For a test string, the date is taken from the 10 characters before "TEST" in the
             // same way.
-            strDate = str.Substring(str.IndexOf(VerisonInformationSpilt) - 10, 10);
+            strDate = str.Substring(str.IndexOf(VersionInformationSplit) - 10, 10);
         }
         /// <summary>
         /// 检查版本号信息是否合法
@@ -316,10 +316,8 @@ namespace BraveTro
             byte[] Data = new byte[index + DataLength];
             byte[] receiveData = null;
             byte[] SendBuffer = null;
-            UInt32 reDataLength = DataLength;
-            UInt32 reStartAddress = StartAddress;
             UInt32 reindex = (UInt32)index;
-            UInt32 rtdataLenth = reDataLength;
+            UInt32 remainLength = DataLength;
             if (progress != null)
             {
                 progress.Minimum = 0;
@@ -327,22 +325,21 @@ namespace BraveTro
                 progress.Value = progress.Minimum;
             }
 
-            UInt32 sAddress = reStartAddress;                          //每次读取起始位置
-            UInt32 CurLenth = rtdataLenth > 1024 ? 1024 : rtdataLenth; //每次读取的数据长度
-            UInt32 rdataIndex = reindex;                               //从data的第几位开始存储读取到的数据
-            UInt32 CyclNum = CurLenth;                                 //本块剩余待读取的数据长度
+            UInt32 sAddress = StartAddress;                                //每次读取起始位置
+            UInt32 CurLength = remainLength > 1024 ? 1024 : remainLength; //每次读取的数据长度
+            UInt32 rdataIndex = reindex;                                   //从data的第几位开始存储读取到的数据
+            UInt32 CurRemainLength = CurLength;                            //本块剩余待读取的数据长度
 
             
-            while (sAddress < StartAddress + DataLength && rtdataLenth > 0)
+            while (sAddress < StartAddress + DataLength && remainLength > 0)
             {
-                CurLenth = rtdataLenth > 1024 ? 1024 : rtdataLenth;
-                CyclNum = CurLenth;
-                UInt32 CurReceiveLen, cAddress = 0;
-                cAddress = rdataIndex;
-                for (UInt32 j = sAddress; j < sAddress + CurLenth && CyclNum > 0; )
+                CurLength = remainLength > 1024 ? 1024 : remainLength;
+                CurRemainLength = CurLength;
+                UInt32 CurReceiveLen, cIndex = rdataIndex;
+                for (UInt32 j = sAddress; j < sAddress + CurLength && CurRemainLength > 0; )
                 {
                     // A frame carries at most 56 bytes, the size of CommandFrame.Data.
-                    CurReceiveLen = (UInt32)(CyclNum <= 56 ? CyclNum : 56);
+                    CurReceiveLen = CurRemainLength <= 56 ? CurRemainLength : 56;
                     receiveData = new byte[CurReceiveLen];
                     DataInCommandRead readData = default(DataInCommandRead);
                     CommandName Command;
@@ -355,7 +352,7 @@ namespace BraveTro
                     else
                     {
                         readData.StartAddress = sAddress;
-                        readData.DataLength = CurLenth;
+                        readData.DataLength = CurLength;
                         Command = CmdRead;
                     }
                     SendBuffer = StructConvertByte.StructToBytes(readData);
@@ -364,19 +361,19 @@ namespace BraveTro
                         return false;
                     }
 
-                    Array.Copy(receiveData, 0, Data, cAddress, CurReceiveLen);
+                    Array.Copy(receiveData, 0, Data, cIndex, CurReceiveLen);
                     j += CurReceiveLen;
-                    cAddress += CurReceiveLen;
-                    CyclNum -= CurReceiveLen;
+                    cIndex += CurReceiveLen;
+                    CurRemainLength -= CurReceiveLen;
 
                     if (progress != null)
-                        progress.Value = (int)(cAddress - reindex);
+                        progress.Value = (int)(cIndex - reindex);
                     if (progressLabel != null)
-                        progressLabel.Text = String.Format("{0:0.00}%", ((cAddress - reindex) * 100) / DataLength);
+                        progressLabel.Text = String.Format("{0:0.00}%", ((cIndex - reindex) * 100) / DataLength);
                 }
-                sAddress += CurLenth;
-                rdataIndex += CurLenth;
-                rtdataLenth -= CurLenth;
+                sAddress += CurLength;
+                rdataIndex += CurLength;
+                remainLength -= CurLength;
             }
             // Copies DataLength bytes from position index of Data. Any earlier failure returns
             // false and leaves ReceivedData untouched.
@@ -394,26 +391,23 @@ namespace BraveTro
             byte[] Data = new byte[index + DataLength];
             byte[] receiveData = null;
             byte[] SendBuffer = null;
-            UInt32 reDataLength =  DataLength;
-            UInt32 reStartAddress = StartAddress;
             UInt32 reindex = (UInt32)index;
-            UInt32 rtdataLenth = reDataLength;
+            UInt32 remainLength = DataLength;
 
-            UInt32 sAddress = reStartAddress;                          //每次读取起始位置
-            UInt32 CurLenth = rtdataLenth > 1024 ? 1024 : rtdataLenth; //每次读取的数据长度
-            UInt32 rdataIndex = reindex;                               //从data的第几位开始存储读取到的数据
-            UInt32 CyclNum = CurLenth;                                 //本块剩余待读取的数据长度
+            UInt32 sAddress = StartAddress;                                //每次读取起始位置
+            UInt32 CurLength = remainLength > 1024 ? 1024 : remainLength; //每次读取的数据长度
+            UInt32 rdataIndex = reindex;                                   //从data的第几位开始存储读取到的数据
+            UInt32 CurRemainLength = CurLength;                            //本块剩余待读取的数据长度
 
             
-            while (sAddress < StartAddress + DataLength && rtdataLenth > 0)
+            while (sAddress < StartAddress + DataLength && remainLength > 0)
             {
-                CurLenth = rtdataLenth > 1024 ? 1024 : rtdataLenth;
-                CyclNum = CurLenth;
-                UInt32 CurReceiveLen,cAddress = 0;
-                cAddress = rdataIndex;
-                for (UInt32 j = sAddress; j < sAddress + CurLenth && CyclNum > 0;)
+                CurLength = remainLength > 1024 ? 1024 : remainLength;
+                CurRemainLength = CurLength;
+                UInt32 CurReceiveLen, cIndex = rdataIndex;
+                for (UInt32 j = sAddress; j < sAddress + CurLength && CurRemainLength > 0;)
                 {
-                    CurReceiveLen = (UInt32)(CyclNum <= 56 ? CyclNum : 56);
+                    CurReceiveLen = CurRemainLength <= 56 ? CurRemainLength : 56;
                     receiveData = new byte[CurReceiveLen];
                     DataInCommandRead readData = default(DataInCommandRead);
                     CommandName Command;
@@ -426,7 +420,7 @@ namespace BraveTro
                     else
                     {
                         readData.StartAddress = sAddress;
-                        readData.DataLength = CurLenth;
+                        readData.DataLength = CurLength;
                         Command = CmdRead;
                     }
                     SendBuffer = StructConvertByte.StructToBytes(readData);
@@ -435,10 +429,10 @@ namespace BraveTro
                         return false;
                     }
 
-                    Array.Copy(receiveData, 0, Data, cAddress, CurReceiveLen);
+                    Array.Copy(receiveData, 0, Data, cIndex, CurReceiveLen);
                     for (UInt32 i = 0; i < CurReceiveLen; ++i)
                     {
-                        if (VerifyData[cAddress+i] != receiveData[i])
+                        if (VerifyData[cIndex+i] != receiveData[i])
                         {
                             ErrAddress = j + i;
                             return false;
@@ -446,12 +440,12 @@ namespace BraveTro
                     }
                     
                     j += CurReceiveLen;
-                    cAddress += CurReceiveLen;
-                    CyclNum -= CurReceiveLen;
+                    cIndex += CurReceiveLen;
+                    CurRemainLength -= CurReceiveLen;
                 }
-                sAddress += CurLenth;
-                rdataIndex += CurLenth;
-                rtdataLenth -= CurLenth;
+                sAddress += CurLength;
+                rdataIndex += CurLength;
+                remainLength -= CurLength;
             }
             return true;
         }
@@ -465,10 +459,8 @@ namespace BraveTro
             // bytes. Example: a 1024-byte block goes out as 48 + 17 × 56 + 24 bytes in 19 frames.
             byte[] ReceivedData = null;
             byte[] SendData = null;
-            UInt32 reDataLength = DataLength;
-            UInt32 reStartAddress = StartAddress;
             UInt32 reindex = (UInt32)index;
-            UInt32 rtdataLenth = reDataLength;
+            UInt32 remainLength = DataLength;
             if (progress != null)
             {
                 progress.Minimum = 0;
@@ -476,26 +468,25 @@ namespace BraveTro
                 progress.Value = progress.Minimum;
             }
 
-            UInt32 sAddress = reStartAddress;                          //每次写入起始位置
-            UInt32 CurLenth = rtdataLenth > 1024 ? 1024 : rtdataLenth; //每次写入的数据长度
-            UInt32 rdataIndex = reindex;                               //从Send的第几位开始取待写入的数据
-            UInt32 CyclNum = CurLenth;                                 //本块剩余待写入的数据长度
+            UInt32 sAddress = StartAddress;                                //每次写入起始位置
+            UInt32 CurLength = remainLength > 1024 ? 1024 : remainLength; //每次写入的数据长度
+            UInt32 rdataIndex = reindex;                                   //从Send的第几位开始取待写入的数据
+            UInt32 CurRemainLength = CurLength;                            //本块剩余待写入的数据长度
 
-            while (sAddress < StartAddress + DataLength && rtdataLenth > 0)
+            while (sAddress < StartAddress + DataLength && remainLength > 0)
             {
-                CurLenth = rtdataLenth > 1024 ? 1024 : rtdataLenth;
-                CyclNum = CurLenth;
-                UInt32 CurSendLen, cAddress = 0;
-                cAddress = rdataIndex;
-                for (UInt32 j = sAddress; j < sAddress + CurLenth && CyclNum > 0;)
+                CurLength = remainLength > 1024 ? 1024 : remainLength;
+                CurRemainLength = CurLength;
+                UInt32 CurSendLen, cIndex = rdataIndex;
+                for (UInt32 j = sAddress; j < sAddress + CurLength && CurRemainLength > 0;)
                 {
-                    CurSendLen = (UInt32)(CyclNum <= 56 ? CyclNum : 56);
+                    CurSendLen = CurRemainLength <= 56 ? CurRemainLength : 56;
                     DataInCommandWriteNoType writeData = default(DataInCommandWriteNoType);
                     CommandName Command;
                     if (j != sAddress)
                     {
                         SendData = new byte[CurSendLen];
-                        Array.Copy(Send, cAddress, SendData, 0, CurSendLen);
+                        Array.Copy(Send, cIndex, SendData, 0, CurSendLen);
                         Command = CmdWritecontinuous;
                     }
                     else
@@ -503,10 +494,10 @@ namespace BraveTro
                         // Capped at 48 because FirstFrameData holds 48 bytes.
                         CurSendLen = CurSendLen > 48 ? 48 : CurSendLen;
                         writeData.StartAddress = sAddress;
-                        writeData.DataLength = CurLenth;
+                        writeData.DataLength = CurLength;
                         writeData.FirstFrameData = new byte[48];
-                        Array.Copy(Send, cAddress, writeData.FirstFrameData, 0, CurSendLen);
-                        SendData = StructConvertByte.StructToBytes(writeData);;
+                        Array.Copy(Send, cIndex, writeData.FirstFrameData, 0, CurSendLen);
+                        SendData = StructConvertByte.StructToBytes(writeData);
                         Command = CmdWrite;
                     }
                     // ReceivedData is null, so the reply payload is ignored and only the exchange
@@ -516,16 +507,16 @@ namespace BraveTro
                         return false;
                     }
                     j += CurSendLen;
-                    cAddress += CurSendLen;
-                    CyclNum -= CurSendLen;
+                    cIndex += CurSendLen;
+                    CurRemainLength -= CurSendLen;
                     if (progress != null)
-                        progress.Value = (int)(cAddress - reindex);
+                        progress.Value = (int)(cIndex - reindex);
                     if (progressLabel != null)
-                        progressLabel.Text = String.Format("{0:0.00}%", ((cAddress - reindex) * 100) / DataLength);
+                        progressLabel.Text = String.Format("{0:0.00}%", ((cIndex - reindex) * 100) / DataLength);
                 }
-                sAddress += CurLenth;
-                rdataIndex += CurLenth;
-                rtdataLenth -= CurLenth;
+                sAddress += CurLength;
+                rdataIndex += CurLength;
+                remainLength -= CurLength;
             }
             return true;
         }
