@@ -34,14 +34,14 @@ namespace BraveTro
         /// <summary>
         /// 插入新的Option_Bytes配置列表
         /// </summary>
-        private Point InsertNewOptionItems(Option opt, Point InitLoaction)
+        private Point InsertNewOptionItems(Option opt, Point InitLocation)
         {
-            Point returnLoaction = new Point();
+            Point returnLocation = new Point();
 
             //创建Option_Bytes名称显示控件
             Panel panelName = new Panel();
             Controls.Add(panelName);
-            panelName.Location = InitLoaction;
+            panelName.Location = InitLocation;
             panelName.Width = ColumnWidth;
             // Height counts disabled items too, so a panel can be taller than its drawn controls.
             panelName.Height = 10 + opt.Items.Count * 25;
@@ -59,15 +59,15 @@ namespace BraveTro
             // FindControl looks the panel up by this name among the form's direct controls. If two
             // options share a name, only the first panel is found.
             panelOptionItems.Name = opt.Name;
-            // The -1 overlaps the two panels' borders so they share one line. The -1 at line 196
-            // does the same vertically.
-            panelOptionItems.Location = new Point(InitLoaction.X + panelName.Width - 1, InitLoaction.Y);
-            panelOptionItems.Width = Size.Width - ColumnWidth - InitLoaction.X - 10;
+            // The -1 overlaps the two panels' borders so they share one line. The -1 in
+            // returnLocation.Y does the same vertically.
+            panelOptionItems.Location = new Point(InitLocation.X + panelName.Width - 1, InitLocation.Y);
+            panelOptionItems.Width = Size.Width - ColumnWidth - InitLocation.X - 10;
             panelOptionItems.Height = 10 + opt.Items.Count * 25;
             panelOptionItems.BackColor = Color.White;
             panelOptionItems.BorderStyle = BorderStyle.FixedSingle;
 
-            Point itemLoaction = new Point(5, 5);
+            Point itemLocation = new Point(5, 5);
 
             //默认Option_Bytes值
             uint defaultOptionValue = GetDefaultOptionValue(opt);
@@ -80,7 +80,7 @@ namespace BraveTro
                     {
                         TextBox text = new TextBox();
                         text.Name = opt.Items[i].Name;
-                        text.Location = itemLoaction;
+                        text.Location = itemLocation;
                         text.Width = 100;
                         text.MaxLength = 2;
                         text.TextAlign = HorizontalAlignment.Center;
@@ -94,8 +94,8 @@ namespace BraveTro
                         RadioButton radio = new RadioButton();
                         radio.Text = opt.Items[i].Text;
                         radio.Name = opt.Items[i].Name;
-                        radio.Location = itemLoaction;
-                        radio.Width = panelOptionItems.Width - itemLoaction.X;
+                        radio.Location = itemLocation;
+                        radio.Width = panelOptionItems.Width - itemLocation.X;
                         //由当前的Option_Bytes值决定谁被选中
                         if (defaultOptionValue == opt.Items[i].Value)
                         {
@@ -103,18 +103,18 @@ namespace BraveTro
                         }
                         panelOptionItems.Controls.Add(radio);
                     }
-                    itemLoaction.Y += 25;
+                    itemLocation.Y += 25;
                 }
             }
 
-            returnLoaction.X = InitLoaction.X;
-            returnLoaction.Y = InitLoaction.Y + panelName.Height - 1;
+            returnLocation.X = InitLocation.X;
+            returnLocation.Y = InitLocation.Y + panelName.Height - 1;
 
             // The buttons are moved on every call, so they end up below the last enabled option.
-            button_OK.Location = new Point(button_OK.Location.X, returnLoaction.Y + 5);
-            button_Cancel.Location = new Point(button_Cancel.Location.X, returnLoaction.Y + 5);
+            button_OK.Location = new Point(button_OK.Location.X, returnLocation.Y + 5);
+            button_Cancel.Location = new Point(button_Cancel.Location.X, returnLocation.Y + 5);
 
-            return returnLoaction;
+            return returnLocation;
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace BraveTro
                         actualValue[regindex] |= ((tempValue >> i) & 0x01) << (int)bitindex;
                         // The mask marks every bit owned by this option, even when no radio is
                         // checked, so those bits become 0.
-                        actualMask[regindex] |= (uint)0x01 << (int)bitindex;
+                        actualMask[regindex] |= 0x01u << (int)bitindex;
                     }
                 }
             }
@@ -232,33 +232,33 @@ namespace BraveTro
         {
             var cfgOptionItems = Main.GlobalJsonData.chipFileReader.jsonChipInfo.OptionList;
             Options = new List<Option>();
-            foreach (var item1 in cfgOptionItems)
+            foreach (var option in cfgOptionItems)
             {
                 Option oneOpt = new Option();
                 OptionItems oneOptItem = new OptionItems();
-                oneOpt.Name = item1.strName;
+                oneOpt.Name = option.strName;
                 // bytes[0] is counted in 32-bit words. Example: bytes[0]=1 and bits=[4,6] give
                 // offset 36 and BitIndex {36,37,38}.
-                oneOpt.BitOffset = (uint)(item1.bits[0] + item1.bytes[0] * 32);
-                oneOpt.ItemCount = item1.nItemNumber;
-                oneOpt.BitIndex = new uint[item1.bits[1] - item1.bits[0] + 1];
+                oneOpt.BitOffset = (uint)(option.bits[0] + option.bytes[0] * 32);
+                oneOpt.ItemCount = option.nItemNumber;
+                oneOpt.BitIndex = new uint[option.bits[1] - option.bits[0] + 1];
 
-                oneOpt.Enabled = item1.bEnable;
+                oneOpt.Enabled = option.bEnable;
                 for (uint i = 0; i < oneOpt.BitIndex.Length; i++)
                 {
                     oneOpt.BitIndex[i] = i + oneOpt.BitOffset;
                 }
 
                 oneOpt.Items = new List<OptionItems>();
-                foreach (var item2 in item1.itemList)
+                foreach (var item in option.itemList)
                 {
                     oneOptItem = new OptionItems();
-                    oneOptItem.ControlType = item2.strControlType;
-                    oneOptItem.Text = item2.strAnnotation;
-                    oneOptItem.Value = item2.bValue;
+                    oneOptItem.ControlType = item.strControlType;
+                    oneOptItem.Text = item.strAnnotation;
+                    oneOptItem.Value = item.bValue;
                     // Two items with the same Value get the same control name.
                     oneOptItem.Name = string.Format("{0}_{1}", oneOpt.Name, oneOptItem.Value);
-                    oneOptItem.Enabled = item2.bEnable;
+                    oneOptItem.Enabled = item.bEnable;
                     oneOpt.Items.Add(oneOptItem);
                 }
 
@@ -320,24 +320,23 @@ namespace BraveTro
         {
             // This is not a copy. The array is the same one as ValueDefault, so the UI values and
             // the packing below are written into ValueDefault itself.
-            uint[] arr_array_new = ValueDefault;
+            uint[] OptionValue = ValueDefault;
             //获取需要更改的值
-            if (GetOptionValueFromUI(ref arr_array_new))
+            if (GetOptionValueFromUI(ref OptionValue))
             {
-                for (int i = 0; i < arr_array_new.Length; i++)
+                for (int i = 0; i < OptionValue.Length; i++)
                 {
-                    byte item_1_1 = (byte)arr_array_new[i];
-                    byte item_1_2 = (byte)(~item_1_1);
-                    byte item_2_1 = (byte)(arr_array_new[i] >> 16);
-                    byte item_2_2 = (byte)(~item_2_1);
+                    byte data0 = (byte)OptionValue[i];
+                    byte nData0 = (byte)(~data0);
+                    byte data1 = (byte)(OptionValue[i] >> 16);
+                    byte nData1 = (byte)(~data1);
                     // Each word is rebuilt as low byte, its complement, the byte at bits 16-23,
                     // its complement. Bits 8-15 and 24-31 of the input are dropped. Example:
                     // 0x00AA00A5 becomes 0x55AA5AA5.
-                    uint item_nvram = (uint)(item_1_1 | (item_1_2 << 8) | (item_2_1 << 16) | (item_2_2 << 24));
-                    arr_array_new[i] = item_nvram;
+                    OptionValue[i] = (uint)(data0 | (nData0 << 8) | (data1 << 16) | (nData1 << 24));
                 }
                 //将新的Option_Bytes更新
-                Main.UIFileInfo.Items.TargetOptionByte = (Target_OptionByte)StructConvertByte.BytesToStruct(Main.UInt32ArrayToBytes(arr_array_new), typeof(Target_OptionByte));
+                Main.UIFileInfo.Items.TargetOptionByte = (Target_OptionByte)StructConvertByte.BytesToStruct(Main.UInt32ArrayToBytes(OptionValue), typeof(Target_OptionByte));
             }
 
             // This runs even when reading the UI failed, in which case the previous settings are

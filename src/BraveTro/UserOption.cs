@@ -50,12 +50,12 @@ namespace BraveTro
             ValueDefault = Main.BytesToUInt32Array(StructConvertByte.StructToBytes(Main.UIFileInfo.Items.TargetUserOption));
             // Panels stack downward from PanelInitLocation. Each call returns the top-left point
             // for the next option, and disabled options take no space.
-            Point temPiont = PanelInitLocation;
+            Point loc = PanelInitLocation;
             foreach (Option opt in Options)
             {
                 if (opt.Enabled)
                 {
-                   temPiont = InsertNewOptionItems(opt, temPiont);
+                   loc = InsertNewOptionItems(opt, loc);
                 }
             }
         }
@@ -66,12 +66,12 @@ namespace BraveTro
         /// just below them. The value panel's Name is the option name, which GetOptionValueFromUI
         /// uses to find it again.
         /// </summary>
-        private Point InsertNewOptionItems(Option opt,Point InitLoaction)
+        private Point InsertNewOptionItems(Option opt,Point InitLocation)
         {
             Point p = new Point();
             Panel namePanel = new Panel();
             Controls.Add(namePanel);
-            namePanel.Location = InitLoaction;
+            namePanel.Location = InitLocation;
             namePanel.Width = ColumnWidth;
             // Height reserves 25 px for every item, enabled or not, while only enabled items get a
             // control.
@@ -88,12 +88,12 @@ namespace BraveTro
             valuePanel.Name = opt.Name;
             // The -1 makes the two panels share one border line. The returned point applies the
             // same overlap vertically.
-            valuePanel.Location = new Point(InitLoaction.X + namePanel.Width-1, InitLoaction.Y);
-            valuePanel.Width = Size.Width - ColumnWidth - InitLoaction.X-10;
+            valuePanel.Location = new Point(InitLocation.X + namePanel.Width-1, InitLocation.Y);
+            valuePanel.Width = Size.Width - ColumnWidth - InitLocation.X-10;
             valuePanel.Height = 10 + opt.Items.Count * 25;
             valuePanel.BackColor = System.Drawing.Color.White;
             valuePanel.BorderStyle = BorderStyle.FixedSingle;
-            Point temPiont = new Point(5, 5);
+            Point itemLocation = new Point(5, 5);
             uint CurOptionValue = GetDefaultOptionValue(opt);
             for (int i = 0; i < opt.Items.Count; i++)
             {   
@@ -103,7 +103,7 @@ namespace BraveTro
                     {
                         TextBox textBox = new TextBox();
                         textBox.Name = opt.Items[i].Name;
-                        textBox.Location = temPiont;
+                        textBox.Location = itemLocation;
                         textBox.Width = 100;
                         // Two hex digits, so a textbox value ranges from 0 to 0xFF.
                         textBox.MaxLength = 2;
@@ -116,19 +116,19 @@ namespace BraveTro
                         RadioButton radioButton = new RadioButton();
                         radioButton.Text = opt.Items[i].Text;
                         radioButton.Name = opt.Items[i].Name;
-                        radioButton.Location = temPiont;
-                        radioButton.Width = valuePanel.Width - temPiont.X;
+                        radioButton.Location = itemLocation;
+                        radioButton.Width = valuePanel.Width - itemLocation.X;
                         // Only the item whose Value equals the stored bits starts checked. If none
                         // matches, no radio button is checked.
                         if (CurOptionValue == opt.Items[i].Value)
                             radioButton.Checked = true;
                         valuePanel.Controls.Add(radioButton);
                     }
-                    temPiont.Y += 25;
+                    itemLocation.Y += 25;
                 }
             }
-            p.X = InitLoaction.X;
-            p.Y = InitLoaction.Y + namePanel.Height-1;
+            p.X = InitLocation.X;
+            p.Y = InitLocation.Y + namePanel.Height-1;
             // The buttons are moved on every call, so they end up below the last panel.
             button_OK.Location = new System.Drawing.Point(button_OK.Location.X, p.Y +5);
             button_Cancel.Location = new System.Drawing.Point(button_Cancel.Location.X, p.Y + 5);
@@ -140,16 +140,16 @@ namespace BraveTro
         /// </summary>
         private uint GetDefaultOptionValue(Option opt)
         {
-            uint temValue = 0;
-            uint RetrunValue = 0;
+            uint tempValue = 0;
+            uint ReturnValue = 0;
             for (int j = 0; j < opt.BitIndex.Length; j++)
             {
                 uint Offset = opt.BitIndex[j] / 32;
                 uint BitIndex = opt.BitIndex[j] % 32;
-                temValue = (ValueDefault[Offset] >> (int)BitIndex) & 0x01;
-                RetrunValue |= temValue << j;
+                tempValue = (ValueDefault[Offset] >> (int)BitIndex) & 0x01;
+                ReturnValue |= tempValue << j;
             }
-            return RetrunValue;
+            return ReturnValue;
         }
         /// <summary>
         /// Writes the UI selections back into curOptionValue, changing only bits owned by an option
@@ -210,8 +210,8 @@ namespace BraveTro
                     {
                         uint Offset = opt.BitIndex[j] / 32;
                         uint BitIndex = opt.BitIndex[j] % 32;
-                        OptionValue[Offset] |= ((bitValue >> j) & (uint)0x01) << (int)BitIndex;
-                        bitMask[Offset] |= ((uint)0x01) << (int)BitIndex;
+                        OptionValue[Offset] |= ((bitValue >> j) & 0x01) << (int)BitIndex;
+                        bitMask[Offset] |= 0x01u << (int)BitIndex;
                     }
                 }
             }
@@ -281,12 +281,11 @@ namespace BraveTro
                 // bits 16-23, and that byte's complement. Example: 0x00AB00A5 becomes 0x54AB5AA5.
                 for (int i = 0; i < OptionValue.Length; i++)
                 {
-                    byte DataHigh = (byte)OptionValue[i];
-                    byte DataLow = (byte)~DataHigh;
-                    byte ParityHigh = (byte)(OptionValue[i] >> 16);
-                    byte ParityLow = (byte)~ParityHigh;
-                    uint rtemp = (uint)DataHigh | (uint)DataLow << 8 | (uint)ParityHigh << 16 | (uint)ParityLow << 24;
-                    OptionValue[i] = rtemp;
+                    byte data0 = (byte)OptionValue[i];
+                    byte nData0 = (byte)~data0;
+                    byte data1 = (byte)(OptionValue[i] >> 16);
+                    byte nData1 = (byte)~data1;
+                    OptionValue[i] = (uint)data0 | (uint)nData0 << 8 | (uint)data1 << 16 | (uint)nData1 << 24;
                 }
                 Main.UIFileInfo.Items.TargetUserOption = (Target_UserOption)StructConvertByte.BytesToStruct(Main.UInt32ArrayToBytes(OptionValue), typeof(Target_UserOption));
             }
