@@ -163,12 +163,12 @@ namespace FileParse {
             szBin = null;
             // The extension is lower-cased, so ".BIN" and ".Hex" also match.
             string strExt = System.IO.Path.GetExtension(fileName).ToLower();
-            if (strExt == ".bin" || strExt=="Bin") {
+            if (strExt == ".bin") {
                 if (!ReadBinaryFile(fileName)) {
                     return false;
                 }
                 szTotalLength = (uint)szBin.Length;
-            } else if (strExt == ".hex" || strExt=="Hex") {
+            } else if (strExt == ".hex") {
                 return loadHex(fileName);
             } else {
                 return false;

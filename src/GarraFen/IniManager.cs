@@ -301,7 +301,7 @@ namespace GarraFen
             return GetSection("ProgramFunctionEnable");
         }
 
-        public uint GetFunctionActionEnableToUInt32()
+        public uint GetProgramFunctionEnableToUInt32()
         {
             Dictionary<string, string> section = GetSection("ProgramFunctionEnable");
             Dictionary<string, uint> mapping = FileInfoUtils.FunctionEnableMapping;

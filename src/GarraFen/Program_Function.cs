@@ -16,9 +16,9 @@ namespace GarraFen
         /// <summary>
         /// Must hold exactly InfoItemSize.RollingCodeSize bytes.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = InfoItemSize.RollingCodeSize)]
         public byte[] rollingCodeMin;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = InfoItemSize.RollingCodeSize)]
         public byte[] rollingCodeMax;
         public uint limitTimes;
     }

@@ -170,10 +170,10 @@ namespace JsonReader
                 jsonChipInfo.basicInfo.ChipMemInfo           = new List<MemoryInfo>();
 
                 /* 内存分区信息 */
-                JToken jktest = jo.Root["BASIC_INFO"]["partition_info"];
-                if (jktest != null)
+                JToken jkmeminfo = jo.Root["BASIC_INFO"]["partition_info"];
+                if (jkmeminfo != null)
                 {
-                    foreach (JToken j in jktest)
+                    foreach (JToken j in jkmeminfo)
                     {
                         MemoryInfo tMemInfo = new MemoryInfo();
 
@@ -236,7 +236,7 @@ namespace JsonReader
                             // false or 0.
                             tItem.strControlType    =  jkfunc["controltype"] == null ? "" : jkfunc["controltype"].ToString();
                             tItem.bEnable           =  jkfunc["open"] == null ? false : bool.Parse(jkfunc["open"].ToString());
-                            tItem.bValue            =  jkfunc["value"] == null ? UInt32.Parse("0") : UInt32.Parse(jkfunc["value"].ToString());
+                            tItem.bValue            =  jkfunc["value"] == null ? 0 : UInt32.Parse(jkfunc["value"].ToString());
                             tItem.strAnnotation     =  jkfunc["annotation"] == null ? "" : jkfunc["annotation"].ToString();
 
 

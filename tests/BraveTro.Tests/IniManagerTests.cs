@@ -45,7 +45,7 @@ namespace BraveTro.Tests
             Assert.True(ini.GetAutoProgramEnable());
 
             Assert.Equal(0x16u, ini.GetProgramActionEnableToUInt32());
-            Assert.Equal(0x06u, ini.GetFunctionActionEnableToUInt32());
+            Assert.Equal(0x06u, ini.GetProgramFunctionEnableToUInt32());
             Assert.Equal(0x2Bu, ini.GetSpaceEnableToUInt32());
 
             ini.SetDeviceName("Writer-2");
