@@ -11,7 +11,7 @@ using Xunit;
 namespace BraveTro.Tests
 {
     /// <summary>
-    /// Jobs that talk to the programmer, here the stand-in under stubs/.
+    /// Forms and classes that talk to the programmer, here the stand-in under stubs/.
     /// </summary>
     public class DeviceTests
     {
