@@ -13,10 +13,6 @@ namespace GarraFen
         DeviceManagement MyDeviceManagement = new DeviceManagement();
         uint PacketNumber = 0;
 
-        public HIDComm()
-        {
-        }
-
         /// <summary>
         /// Returns false when no programmer is found, the exchange fails or the packet number is
         /// wrong. A null ReceivedData discards the reply; otherwise at most 56 bytes are copied.
